@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+[System.Serializable]
+public class DragJoystick : MonoBehaviour {
+	//int 變數要記得加上小數點
+	float scaler;
+
+	Vector2 origin_position;
+	Vector2 delta;
+	Vector2 origin_mouse;
+	
+	int id;
+
+	public DragJoystick(){}
+
+    public void Start () {
+		origin_position = transform.localPosition;
+		// Maps pixels to an 800-wide reference: on a 1600 px screen, a 100 px drag moves 50 units.
+		scaler = 800f/Screen.width;
+	}
+
+	public void DragBegin(){
+		origin_mouse = Input.mousePosition * scaler;
+	}
+    
+    public void Drag () {
+		delta = origin_mouse - (Vector2)(Input.mousePosition*scaler);
+		transform.localPosition = origin_position - delta;
+	}
+    
+
+	public void DragEnd(){
+		transform.localPosition = origin_position;
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+using System;
+using System.Resources;
+[System.Serializable]
+public enum STATE
+{
+	idle, activate, shoot, reload, walk
+}
+[System.Serializable]
+public enum SplineBendAxis{
+	x,y,z
+}

@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class checkBullet : MonoBehaviour
+{
+    public GUIStyle myStyle;
+    private GameObject gcamera;
+    public virtual void Start()
+    {
+        gcamera = GameObject.FindWithTag("MainCamera");
+    }
+
+    public virtual void Update()
+    {
+        // Visible only at exactly 0 ammo. A missing key also reads as 0.
+        if (PlayerPrefs.GetFloat("ammo") == 0)
+            renderer.enabled = true;
+        else
+            renderer.enabled = false;
+    }
+
+    public virtual void OnGUI()
+    {
+        bool g = true;
+        // The renderer's visibility doubles as the flag for showing the store button.
+        if (renderer.enabled == g)
+        {
+            Vector3 a = gcamera.camera.WorldToScreenPoint(transform.position);
+            // Screen points count y from the bottom. GUI counts from the top.
+            a.y = Screen.height - a.y;
+            var b = Screen.width * 7 / 100;
+            // Button is 3b by b, centred on the object, with b at 7% of width. For width 1000 that
+            // is 210 by 70. Pressing it loads the "storev2" scene.
+            if (GUI.Button(new Rect(a.x - b / 2 * 3, a.y - b / 2, b * 3, b), string.Empty, myStyle))
+                Application.LoadLevel("storev2");
+        }
+    }
+}
