@@ -6,10 +6,10 @@ public class DragJoystick : MonoBehaviour {
 	float scaler;
 
 	Vector2 origin_position;
-	Vector2 delta;
+	public static Vector2[] delta = new Vector2[2];
 	Vector2 origin_mouse;
 	
-	int id;
+	public int id;
 
 	public DragJoystick(){}
 
@@ -24,12 +24,13 @@ public class DragJoystick : MonoBehaviour {
 	}
     
     public void Drag () {
-		delta = origin_mouse - (Vector2)(Input.mousePosition*scaler);
-		transform.localPosition = origin_position - delta;
+		delta[id] = (Vector2)(Input.mousePosition*scaler) - origin_mouse;
+		transform.localPosition = origin_position + delta[id];
 	}
     
 
 	public void DragEnd(){
 		transform.localPosition = origin_position;
+		delta[id] = Vector2.zero;
 	}
 }

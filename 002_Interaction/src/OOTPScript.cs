@@ -143,8 +143,8 @@ public class itemTake : MonoBehaviour {
         // in step for this pickup.
         PlayerPrefs.SetFloat("credit", PlayerPrefs.GetFloat("credit")+amount);
         var gc = GameObject.FindWithTag("GameController") as GameObject;
-        ((game)gc.GetComponent(typeof(game))).credit = ((game)gc
-        .GetComponent(typeof(game))).credit + amount;
+        ((GameState)gc.GetComponent(typeof(GameState))).credit = ((GameState)gc
+        .GetComponent(typeof(GameState))).credit + amount;
         audio.Play();
         renderer.enabled = false;
         transform.parent.Find("Cube").renderer.enabled = false;
@@ -453,7 +453,7 @@ public class mouse : MonoBehaviour {
         gp = GameObject.FindWithTag("Player") as GameObject;
         gcamera = GameObject.FindWithTag("MainCamera") as GameObject;
         texTagMouse = 
-            ((game)gc.GetComponent(typeof(game))).texTagMouse;
+            ((GameState)gc.GetComponent(typeof(GameState))).texTagMouse;
         cPos = transform;
         pPos = gp.transform;
     }

@@ -82,4 +82,25 @@ public partial class PurchasePopup : MonoBehaviour {
 
 	public void Update () {
 	}
+
+	//檢查儲存空間, 顯示加減按鈕與商品說明
+	public void Check(){
+		float ammoMax = PlayerPrefs.GetFloat("inventory") + 100;
+		float smokeMax = PlayerPrefs.GetFloat("inventory")/20 + 5;
+		string product = PlayerPrefs.GetString("sale_product");
+		bool single = PlayerPrefs.GetFloat("single") == 1;
+		max = (PlayerPrefs.GetFloat("ammo") + nos*10 >= ammoMax && product == "Ammo") || (PlayerPrefs.GetFloat("smokebomb") + nos >= smokeMax && product == "Smoke Grenade");
+		transform.Find("Add").gameObject.SetActive(!single && nos < 100 && !max);
+		transform.Find("Delete").gameObject.SetActive(!single && nos > 1);
+		Text text = (Text)transform.Find("Text").GetComponent(typeof(Text));
+		if(PlayerPrefs.GetFloat("credit") >= PlayerPrefs.GetFloat("sale_price")*nos){
+			text.text = "//"+product+"\n"+"\n"+PlayerPrefs.GetString("sale_desc")+"\n"+"PRICE : $"+(nos*PlayerPrefs.GetFloat("sale_price"));
+			if(product == "Ammo")
+				text.text += "\n"+Mathf.Clamp(nos*10+PlayerPrefs.GetFloat("ammo"),0,ammoMax)+"/"+ammoMax+(max ? " Storage Full" : "");
+			if(product == "Smoke Grenade")
+				text.text += "\n"+Mathf.Clamp(nos+PlayerPrefs.GetFloat("smokebomb"),0,smokeMax)+"/"+smokeMax+(max ? " Storage Full" : "");
+		}else{
+			text.text = "LOW CASH\n\n"+"1\tPlay to earn cash\n"+"2\tBuy cash online";
+		}
+	}
 }

@@ -16,10 +16,9 @@ public class TipsRotator :	MonoBehaviour {
 			if(point==6){(GetComponent(typeof(TextMesh)) as TextMesh).text="Tips : Time inteference return your life";}
 			if(point==7){(GetComponent(typeof(TextMesh)) as TextMesh).text="Tips : Level up cash to get more cash";}
 			if(point==8){(GetComponent(typeof(TextMesh)) as TextMesh).text="Tips : Target mode gives smoother shooting";}
-			// After tip 8 the index wraps to 0 and is then raised to 1. Tip 0 therefore appears
-			// only when picked at start.
+			// After tip 8 the index wraps to -1 and is then raised to 0, so all nine tips come round.
 			if(point==8){
-				point=0;
+				point=-1;
 			}
 			point =point+1;
 			// Shows a new tip every 5 seconds.

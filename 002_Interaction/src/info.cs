@@ -13,15 +13,17 @@ public class info : MonoBehaviour {
 		txt.text = "";
 	}
 	/// <summary>
-	/// Shows the message for 2 s. An earlier call's clear can blank a newer message shown during
-	/// that time.
+	/// Shows the message for 2 s. count numbers the calls, so only the latest call's clear blanks
+	/// the text.
 	/// </summary>
 	public IEnumerator show(string str) {
 
-		txt.text = str ;
+		validateStr = str;
+		float mine = ++count;
+		txt.text = validateStr ;
 		
 		yield return new WaitForSeconds(2);
 		
-		txt.text = "";
+		if(mine == count) txt.text = "";
 	}
 }

@@ -19,7 +19,7 @@ public class player : MonoBehaviour
 	private TextMesh objHealth;
 	private TextMesh objDegree;
 	private UnityEngine.UI.Text objNoKill;
-	private game myGame;
+	private GameState myGame;
 	
 	[System.NonSerialized]
 	public static float health = 100;
@@ -30,7 +30,7 @@ public class player : MonoBehaviour
 		objHealth = (TextMesh)transform.Find("Weapon/m4a1/DigitalPanel/Health").GetComponent(typeof(TextMesh));
 		objDegree = (TextMesh)transform.Find("Weapon/m4a1/DigitalPanel/Degree").GetComponent(typeof(TextMesh));
 		objNoKill = (UnityEngine.UI.Text)transform.Find("UI/Canvas/Inventory/Skull/nosToKill").GetComponent(typeof(UnityEngine.UI.Text));
-		myGame =  (game)GameObject.FindWithTag("GameController").GetComponent(typeof(game));
+		myGame =  (GameState)GameObject.FindWithTag("GameController").GetComponent(typeof(GameState));
 	}
 	
 	
@@ -46,8 +46,8 @@ public class player : MonoBehaviour
 		objNoKill.text = ""+(5-myGame.zombieDie)+"+";
 		
 		if (controller.isGrounded){
-			tMove.x = Mathf.Clamp((joystick.delta[0].x/50),-1,1);
-			tMove.z = Mathf.Clamp((joystick.delta[0].y/50),-1,1);
+			tMove.x = Mathf.Clamp((DragJoystick.delta[0].x/50),-1,1);
+			tMove.z = Mathf.Clamp((DragJoystick.delta[0].y/50),-1,1);
 			moveDirection = new Vector3(Input.GetAxis("Horizontal")+tMove.x, 0, Input.GetAxis("Vertical")+tMove.z);
 			moveDirection = myTransform.TransformDirection(moveDirection);
 			moveDirection *= speed+(speed*(mySpeed+1)/100);
@@ -64,8 +64,8 @@ public class player : MonoBehaviour
 		
 		tRotH = tRotH /100;
 		tRotV = tRotV /100;
-		tRotH += (joystick.delta[1].x/50);
-		tRotV += (joystick.delta[1].y/50);
+		tRotH += (DragJoystick.delta[1].x/50);
+		tRotV += (DragJoystick.delta[1].y/50);
 		if (Input.GetKey(KeyCode.K))
 			tRotH += 0.2f;
 		if (Input.GetKey(KeyCode.H))

@@ -78,10 +78,10 @@ public class stage : MonoBehaviour {
 		GameObject gcamera = GameObject.FindWithTag("MainCamera");
 		(gcamera.GetComponent(typeof(select)) as select).loading = true;
 		yield return new WaitForSeconds(1f);
-		// The stage must be saved before loading build index 5. The reward screen reads "stage"
-		// for its payout.
+		// The stage must be saved before loading its level, at build index stage + 4. The reward
+		// screen reads "stage" for its payout.
 		PlayerPrefs.SetFloat("stage",level);
-		Application.LoadLevel(5);
+		Application.LoadLevel(level+4);
 	}
 	
 	

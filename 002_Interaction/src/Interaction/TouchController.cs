@@ -27,9 +27,9 @@ namespace Interaction
             // Integer arithmetic, so it truncates. For example, width 1000 gives a 200 px ring,
             // offset by 100 to centre it.
             var t = Screen.width * 20 / 100;
-            // While isTouch2 is set, the large ring is drawn at Touch1 and the small one at
+            // While isTouch is set, the large ring is drawn at Touch1 and the small one at
             // Touch2. Otherwise a resting ring is drawn at 20% width, 60% height.
-            if (isTouch2 == Touch11)
+            if (isTouch == Touch11)
             {
                 GUI.DrawTexture(new Rect(Touch1.x - t / 2, Touch1.y - t / 2, t, t), texTouch1, ScaleMode.StretchToFill, true, 0f);
                 t = Screen.width * 10 / 100;
@@ -38,7 +38,7 @@ namespace Interaction
             else
                 GUI.DrawTexture(new Rect(((float)Screen.width) * 0.2f - t / 2, ((float)Screen.height) * 0.6f - t / 2, t, t), texTouch1, ScaleMode.StretchToFill, true, 0f);
             t = Screen.width * 20 / 100;
-            if (isTouch == Touch11)
+            if (isTouch2 == Touch11)
             {
                 GUI.DrawTexture(new Rect(TouchB1.x - t / 2, TouchB1.y - t / 2, t, t), texTouch1, ScaleMode.StretchToFill, true, 0f);
                 t = Screen.width * 10 / 100;
