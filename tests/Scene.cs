@@ -29,6 +29,54 @@ public abstract class Scene
 		return (T)go.AddComponent(typeof(T));
 	}
 
+	/// The object at "a/b/c" under root, made with these components, and its parents where missing.
+	public static GameObject Path(GameObject root, string path, params Type[] components)
+	{
+		foreach (string part in path.Split('/'))
+		{
+			Transform t = root.transform.Find(part);
+			root = t != null ? t.gameObject : Make(part, root);
+		}
+		foreach (Type t in components) root.AddComponent(t);
+		return root;
+	}
+
+	/// What a stage holds: floor, camera, info, slash, the game controller and the player at (0, 1, 0).
+	public static GameState World()
+	{
+		player.health = 100;
+		Tagged("info", typeof(UnityEngine.UI.Text), typeof(info));
+		Tagged("MainCamera", typeof(Camera)).transform.position = new Vector3(0, 1, -10);
+		Tagged("slash", typeof(AudioSource)).audio.clip = Clip(1);
+		GameObject floor = Tagged("stage", typeof(BoxCollider));
+		((BoxCollider)floor.collider).size = new Vector3(1000, 1, 1000);
+		floor.transform.position = new Vector3(0, -0.5f, 0);
+		var game = (GameState)Tagged("GameController", typeof(GameState)).GetComponent(typeof(GameState));
+		var p = Sleeping<player>("Player", typeof(CharacterController), typeof(AudioSource));
+		p.tag = "Player";
+		p.transform.position = new Vector3(0, 1, 0);
+		p.audio.clip = Clip(100);
+		Path(p.gameObject, "Weapon/m4a1/DigitalPanel/Health", typeof(TextMesh));
+		Path(p.gameObject, "Weapon/m4a1/DigitalPanel/Degree", typeof(TextMesh));
+		Path(p.gameObject, "UI/Canvas/Inventory/Skull/nosToKill", typeof(UnityEngine.UI.Text));
+		Make("lightFX", Path(p.gameObject, "Camera/Cut", typeof(Renderer), typeof(flash)), typeof(Light));
+		Make("SoundHurt", p.gameObject, typeof(AudioSource)).audio.clip = Clip(1);
+		p.gameObject.SetActive(true);
+		return game;
+	}
+	public static player Player() { return (player)GameObject.FindWithTag("Player").GetComponent(typeof(player)); }
+
+	public static zombie Zombie(Vector3 at, float infect)
+	{
+		var z = Sleeping<zombie>("zombie", typeof(Animation), typeof(CharacterController), typeof(AudioSource));
+		z.tag = "zombie";
+		z.transform.position = at;
+		z.infect = infect;
+		Make("zombie", z.gameObject, typeof(Renderer));
+		z.gameObject.SetActive(true);
+		return z;
+	}
+
 	public static GameObject Tagged(string tag, params Type[] components)
 	{
 		GameObject go = Make(tag, components);
