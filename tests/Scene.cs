@@ -10,11 +10,11 @@ public abstract class Scene
 {
 	protected Scene() { Engine.Reset(); }
 
-	/// An object with these components, under parent when one is given.
+	/// An object with these components, at the origin of parent when one is given.
 	public static GameObject Make(string name, GameObject parent, params Type[] components)
 	{
 		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
+		if (parent != null) { go.transform.parent = parent.transform; go.transform.localPosition = Vector3.zero; go.transform.localRotation = Quaternion.identity; }
 		foreach (Type t in components) go.AddComponent(t);
 		return go;
 	}

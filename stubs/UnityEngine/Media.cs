@@ -97,13 +97,12 @@ namespace UnityEngine
 		}
 		public bool isPlaying { get { foreach (var s in states.Values) if (s.enabled) return true; return false; } }
 		public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
-		/// Plays that state and stops the others; a state already playing keeps its time.
+		/// Plays that state and stops the others; a state keeps its time until it is rewound.
 		public void CrossFade(string name)
 		{
 			if (name == null) return;
 			AnimationState play = this[name];
-			foreach (var s in states.Values) if (s != play && s.enabled) { s.enabled = false; s.time = 0; }
-			play.enabled = true;
+			foreach (var s in states.Values) s.enabled = s == play;
 		}
 		public void Play(string name) { CrossFade(name); }
 		public void Stop() { foreach (var s in states.Values) { s.enabled = false; s.time = 0; } }
@@ -117,7 +116,7 @@ namespace UnityEngine
 				if (!s.enabled) continue;
 				s.time += dt * s.speed;
 				WrapMode mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
-				if ((mode == WrapMode.Default || mode == WrapMode.Once) && s.time >= s.length) { s.enabled = false; s.time = 0; }
+				if ((mode == WrapMode.Default || mode == WrapMode.Once) && s.time >= s.length - 1e-4f) { s.enabled = false; s.time = 0; }
 			}
 		}
 		internal override void CopyFrom(Component source, Dictionary<Object, Object> map)
