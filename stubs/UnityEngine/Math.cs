@@ -84,10 +84,11 @@ namespace UnityEngine
 			get
 			{
 				double sx = 2 * (w * x - y * z);
-				double ex = Math.Abs(sx) >= 1 ? Math.PI / 2 * Math.Sign(sx) : Math.Asin(sx);
+				if (Math.Abs(sx) > 0.99999)
+					return new Vector3(Deg(Math.PI / 2 * Math.Sign(sx)), Deg(2 * Math.Atan2(y, w)), 0);
 				double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
 				double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
+				return new Vector3(Deg(Math.Asin(sx)), Deg(ey), Deg(ez));
 			}
 		}
 		static float Deg(double r)
