@@ -249,4 +249,13 @@ public class MenuTests : Scene
 		Assert.Equal("storev2", PlayerPrefs.GetString("scene"));
 		Assert.Equal("loading", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void ExamplePlaysTheMenusIntoTheIntro()
+	{
+		var lines = new System.Collections.Generic.List<string>();
+		Example.Play(lines.Add);
+		Assert.Equal(new[] { "level: splash", "level: main", "level: loading", "level: intro" }, lines.GetRange(0, 4));
+		Assert.StartsWith("intro: The world is falling apart", lines[4]);
+	}
 }
