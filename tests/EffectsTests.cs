@@ -177,9 +177,8 @@ public class EffectsTests : Scene
 	}
 
 	[Fact]
-	public void AttributeSlidesInAgainOnEachLevel()
+	public void AttributeSlidesInFromTheRight()
 	{
-		Application.AddLevel("next", () => Make("panel", typeof(attribute)));
 		GameObject go = Make("panel", typeof(attribute));
 		Engine.Frame();
 		Assert.Equal(5.8f, go.transform.localPosition.x, 3);

@@ -96,10 +96,11 @@ namespace UnityEngine
 			return list;
 		}
 
-		/// Sends a message to each enabled, started behaviour of an active object.
+		/// Sends a message to each enabled behaviour of an active object: once started, but for
+		/// OnLevelWasLoaded, which the new level's objects get before their Start.
 		internal static void Send(string message, params object[] args)
 		{
-			foreach (MonoBehaviour b in Behaviours(true))
+			foreach (MonoBehaviour b in Behaviours(message != "OnLevelWasLoaded"))
 				if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, message, args);
 		}
 
