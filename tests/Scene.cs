@@ -1,6 +1,5 @@
 // Unity's part in the tests: makes the objects a scene would hold, gives input and runs frames.
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -82,15 +81,6 @@ public abstract class Scene
 		GameObject go = Make(tag, components);
 		go.tag = tag;
 		return go;
-	}
-
-	public static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-	}
-	public static object Get(object target, string field)
-	{
-		return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 	}
 
 	public static AudioClip Clip(float seconds) { return AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false); }

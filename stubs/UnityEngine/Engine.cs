@@ -168,7 +168,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopCoroutinesUnder(GameObject go)
+		internal static void StopInactiveCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToArray())
 				if (!co.owner.gameObject.activeInHierarchy) { co.done = true; coroutines.Remove(co); }

@@ -86,7 +86,7 @@ namespace UnityEngine
 		{
 			if (active == value) return;
 			active = value;
-			if (value) Activated(); else Engine.StopCoroutinesUnder(this);
+			if (value) Activated(); else Engine.StopInactiveCoroutines();
 		}
 		public void SetActiveRecursively(bool value)
 		{
