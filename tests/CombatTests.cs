@@ -17,9 +17,7 @@ public class CombatTests : Scene
 		w.panelNoBullet.SetActive(false);
 		w.panelObjective = Make("objective");
 		w.texHitInfect = new Texture();
-		GameObject sound = Make("SoundShoot", typeof(AudioSource));
-		sound.tag = "sound";
-		Resources.Add("SoundShoot", sound);
+		Prefab("SoundShoot", "sound", typeof(AudioSource));
 		w.gameObject.SetActive(true);
 		Engine.Frame();
 		return w;
@@ -29,17 +27,13 @@ public class CombatTests : Scene
 
 	static void CratePrefabs()
 	{
-		GameObject pieces = Make("CrateBreak");
-		pieces.tag = "pieces";
+		GameObject pieces = Prefab("CrateBreak", "pieces");
 		for (int i = 1; i <= 12; i++) Make("Box" + i.ToString("00"), pieces, typeof(BoxCollider), typeof(Renderer));
-		Resources.Add("CrateBreak", pieces);
-		GameObject money = Make("itemMoney");
-		money.tag = "money";
+		GameObject money = Prefab("itemMoney", "money");
 		Make("Cube", money, typeof(Renderer));
 		GameObject mark = Make("Mark", money, typeof(Renderer), typeof(AudioSource), typeof(itemTake));
 		mark.audio.clip = Clip(1);
 		Make("nos", mark, typeof(TextMesh));
-		Resources.Add("itemMoney", money);
 	}
 
 	[Fact]
@@ -106,7 +100,7 @@ public class CombatTests : Scene
 		Engine.Frame();
 		Assert.True(marker == null);
 
-		Resources.Add("Killed", Make("Killed"));
+		Prefab("Killed", "killed");
 		zombie z2 = Zombie(new Vector3(20, 1, 10), 1);
 		Aim(w, z2.gameObject);
 		w.ApplyShotHit();
@@ -208,9 +202,7 @@ public class CombatTests : Scene
 	public void ZombieDeathUsesALicenceOrCounts()
 	{
 		GameState game = World();
-		GameObject killed = Make("Killed");
-		killed.tag = "killed";
-		Resources.Add("Killed", killed);
+		Prefab("Killed", "killed");
 		PlayerPrefs.SetFloat("kill", 1);
 		zombie a = Zombie(new Vector3(20, 1, 0), 1), b = Zombie(new Vector3(-20, 1, 0), 1);
 		Engine.Frame();
@@ -232,9 +224,7 @@ public class CombatTests : Scene
 	public void ZombieRescuedAtInfectZero()
 	{
 		GameState game = World();
-		GameObject rescued = Make("Rescued");
-		rescued.tag = "rescued";
-		Resources.Add("Rescued", rescued);
+		Prefab("Rescued", "rescued");
 		zombie z = Zombie(new Vector3(20, 1, 0), 0);
 		Renderer skin = z.transform.Find("zombie").renderer;
 		Engine.Frame();

@@ -76,6 +76,15 @@ public abstract class Scene
 		return z;
 	}
 
+	/// A tagged prefab that Resources.Load(path) returns; its copies carry the tag, so a test finds them.
+	public static GameObject Prefab(string path, string tag, params Type[] components)
+	{
+		GameObject go = Tagged(tag, components);
+		go.name = path;
+		Resources.Add(path, go);
+		return go;
+	}
+
 	public static GameObject Tagged(string tag, params Type[] components)
 	{
 		GameObject go = Make(tag, components);

@@ -228,9 +228,7 @@ public class StoreTests : Scene
 	{
 		GameObject info = Tagged("info", typeof(Text), typeof(info));
 		Tagged("Player", typeof(BoxCollider));
-		GameObject bomb = Make("SmokeBomb", typeof(SphereCollider), typeof(Rigidbody));
-		bomb.tag = "smoke";
-		Resources.Add("SmokeBomb", bomb);
+		Prefab("SmokeBomb", "smoke", typeof(SphereCollider), typeof(Rigidbody));
 		GameObject gun = Make("gun");
 		GameObject plane = Make("Plane01", Make("m4a1", gun), typeof(Renderer));
 		var it = Sleeping<item>("item");
