@@ -53,10 +53,10 @@ namespace UnityEngine
 					object r = Call(b, "Start");
 					if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r);
 				}
-			Send("FixedUpdate");
+			Send(true, "FixedUpdate");
 			Physics.Step();
 			Resume(typeof(WaitForFixedUpdate));
-			Send("Update");
+			Send(true, "Update");
 			Resume(null);
 			foreach (GameObject go in AllObjects())
 				if (go.activeInHierarchy)
@@ -66,7 +66,7 @@ namespace UnityEngine
 						if (c is AudioSource) ((AudioSource)c).Advance();
 					}
 			GUI.Begin();
-			Send("OnGUI");
+			Send(true, "OnGUI");
 			GUI.End();
 			Resume(typeof(WaitForEndOfFrame));
 			foreach (Object o in doomed.ToArray()) Remove(o);
@@ -96,11 +96,11 @@ namespace UnityEngine
 			return list;
 		}
 
-		/// Sends a message to each enabled behaviour of an active object: once started, but for
-		/// OnLevelWasLoaded, which the new level's objects get before their Start.
-		internal static void Send(string message, params object[] args)
+		/// Sends a message to each enabled behaviour of an active object (with startedOnly, only
+		/// those whose Start has run).
+		internal static void Send(bool startedOnly, string message, params object[] args)
 		{
-			foreach (MonoBehaviour b in Behaviours(message != "OnLevelWasLoaded"))
+			foreach (MonoBehaviour b in Behaviours(startedOnly))
 				if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, message, args);
 		}
 

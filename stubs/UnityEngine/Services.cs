@@ -67,7 +67,7 @@ namespace UnityEngine
 			loadedLevel = index;
 			loadedLevelName = level is string ? (string)level : index < levels.Count ? levels[index].Key : "";
 			if (index >= 0 && index < levels.Count) levels[index].Value();
-			Engine.Send("OnLevelWasLoaded", index);
+			Engine.Send(false, "OnLevelWasLoaded", index);
 		}
 	}
 
