@@ -227,12 +227,11 @@ public class StoreTests : Scene
 	public void ItemClickUsesPacksAndGrenades()
 	{
 		GameObject info = Tagged("info", typeof(Text), typeof(info));
-		Tagged("Player", typeof(BoxCollider));
+		GameObject playerObject = Tagged("Player", typeof(BoxCollider));
 		Prefab("SmokeBomb", "smoke", typeof(SphereCollider), typeof(Rigidbody));
-		GameObject gun = Make("gun");
-		GameObject plane = Make("Plane01", Make("m4a1", gun), typeof(Renderer));
+		GameObject plane = Path(playerObject, "Weapon/m4a1/Plane01", typeof(Renderer));
 		var it = Sleeping<item>("item");
-		it.transform.parent = gun.transform;
+		it.transform.parent = Path(playerObject, "UI/Canvas/Inventory").transform;
 		Make("nos", it.gameObject, typeof(Text));
 		it.type = "health";
 		it.gameObject.SetActive(true);

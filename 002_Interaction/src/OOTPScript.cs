@@ -85,10 +85,10 @@ public class item : MonoBehaviour {
     public IEnumerator AnimateHand() {
         // This hides the weapon plane for one second while the throw happens, then turns it back
         // on.
-        transform.root.Find("m4a1/Plane01")
+        transform.root.Find("Weapon/m4a1/Plane01")
             .renderer.enabled=false;
         yield return new WaitForSeconds(1);
-        transform.root.Find("m4a1/Plane01")
+        transform.root.Find("Weapon/m4a1/Plane01")
             .renderer.enabled=true;
     }
     public IEnumerator gotoLevel(int level) {
