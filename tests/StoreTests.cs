@@ -47,7 +47,8 @@ public class StoreTests : Scene
 		PlayerPrefs.SetFloat("ammo", 50);
 		var popup = Sleeping<PurchasePopup>("popup", typeof(Animator), typeof(AudioSource));
 		foreach (string n in new[] { "Nos", "Text" }) Make(n, popup.gameObject, typeof(Text));
-		foreach (string n in new[] { "Add", "Delete" }) Make(n, popup.gameObject, typeof(AudioSource)).audio.clip = Clip(1);
+		foreach (string n in new[] { "Add", "Delete", "Buy" }) Make(n, popup.gameObject, typeof(AudioSource)).audio.clip = Clip(1);
+		GameObject buy = popup.transform.Find("Buy").gameObject;
 		Make("Image", popup.gameObject, typeof(Image));
 		popup.soundBuy = Clip(1); popup.soundCancel = Clip(1);
 		popup.fortumo = Make("fortumo", typeof(Fortumo));
@@ -73,6 +74,7 @@ public class StoreTests : Scene
 		Assert.EndsWith("100/100 Storage Full", Label(popup.transform.Find("Text").gameObject));
 		Assert.True(popup.max);
 		Assert.False(popup.transform.Find("Add").gameObject.activeSelf);
+		Assert.True(buy.activeSelf);
 		popup.Delete();
 		Assert.True(popup.transform.Find("Delete").audio.isPlaying);
 		popup.Buy();
@@ -80,10 +82,14 @@ public class StoreTests : Scene
 		Assert.Equal(90f, PlayerPrefs.GetFloat("ammo"));
 		Assert.Equal(popup.soundBuy, popup.audio.clip);
 		Assert.True(((Animator)popup.GetComponent(typeof(Animator))).GetCurrentAnimatorStateInfo(0).IsName("hide"));
+		PlayerPrefs.SetFloat("ammo", 100);
+		sale.Buy();
+		Assert.False(buy.activeSelf);
 
 		sale.product = "Helmet"; sale.type = "helmet"; sale.price = 500; sale.nos = 1; sale.single = true;
 		sale.Buy();
 		Assert.StartsWith("LOW CASH", Label(popup.transform.Find("Text").gameObject));
+		Assert.True(buy.activeSelf);
 		popup.Buy();
 		Assert.Equal(popup.soundCancel, popup.audio.clip);
 		Assert.Equal(60f, PlayerPrefs.GetFloat("credit"));
@@ -93,6 +99,8 @@ public class StoreTests : Scene
 		popup.Buy();
 		Assert.Equal(1f, PlayerPrefs.GetFloat("helmet"));
 		Assert.Equal(500f, PlayerPrefs.GetFloat("credit"));
+		sale.Buy();
+		Assert.False(buy.activeSelf);
 	}
 
 	[Fact]

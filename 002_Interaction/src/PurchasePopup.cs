@@ -92,6 +92,7 @@ public partial class PurchasePopup : MonoBehaviour {
 		max = (PlayerPrefs.GetFloat("ammo") + nos*10 >= ammoMax && product == "Ammo") || (PlayerPrefs.GetFloat("smokebomb") + nos >= smokeMax && product == "Smoke Grenade");
 		transform.Find("Add").gameObject.SetActive(!single && nos < 100 && !max);
 		transform.Find("Delete").gameObject.SetActive(!single && nos > 1);
+		transform.Find("Buy").gameObject.SetActive(!(single && PlayerPrefs.GetFloat(product) > 0) && !(PlayerPrefs.GetFloat("ammo") + nos*10 > ammoMax && product == "Ammo") && !(PlayerPrefs.GetFloat("smokebomb") + nos > smokeMax && product == "Smoke Grenade"));
 		Text text = (Text)transform.Find("Text").GetComponent(typeof(Text));
 		if(PlayerPrefs.GetFloat("credit") >= PlayerPrefs.GetFloat("sale_price")*nos){
 			text.text = "//"+product+"\n"+"\n"+PlayerPrefs.GetString("sale_desc")+"\n"+"PRICE : $"+(nos*PlayerPrefs.GetFloat("sale_price"));
