@@ -70,6 +70,15 @@ public class CombatTests : Scene
 		Assert.Equal(5f, weapon.bullet);
 		Engine.Run(2);
 		Assert.Equal(0f, weapon.bullet);
+		PlayerPrefs.SetFloat("ammo", 10);
+		for (int i = 0; i < 5; i++) w.Shoot();
+		Engine.Frame();
+		Application.LoadLevel("stage");
+		Engine.Frame();
+		w = Gun(new Vector3(30, 1, 0));
+		for (int i = 0; i < 5; i++) w.Shoot();
+		Engine.Run(2.1f);
+		Assert.Equal(0f, weapon.bullet);
 		PlayerPrefs.SetFloat("ammo", 0);
 		w.Shoot();
 		Assert.Equal(0f, weapon.bullet);

@@ -28,6 +28,7 @@ public class weapon : MonoBehaviour {
 		gp = GameObject.FindWithTag("Player");
 		bullet = 0;
 		reload = 5;
+		isReload = false;
 	}
 
 	void Update () {
