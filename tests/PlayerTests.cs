@@ -104,6 +104,11 @@ public class PlayerTests : Scene
 		Engine.Run(0.5f);
 		look.DragEnd();
 		Assert.True(p.transform.eulerAngles.y > 5);
+		move.Drag();
+		Application.AddLevel("stage", () => Make("stick", typeof(DragJoystick)));
+		Application.LoadLevel("stage");
+		Engine.Run(0.04f);
+		Assert.Equal(Vector2.zero, DragJoystick.delta[0]);
 	}
 
 	static Touch Finger(int id, float x, float y, TouchPhase phase) { return new Touch { fingerId = id, position = new Vector2(x, y), phase = phase }; }

@@ -17,6 +17,7 @@ public class DragJoystick : MonoBehaviour {
 		origin_position = transform.localPosition;
 		// Maps pixels to an 800-wide reference: on a 1600 px screen, a 100 px drag moves 50 units.
 		scaler = 800f/Screen.width;
+		delta[id] = Vector2.zero;
 	}
 
 	public void DragBegin(){
