@@ -21,6 +21,8 @@ public class EffectsTests : Scene
 		Engine.Run(2);
 		Assert.False(m.flip);
 		Assert.Contains("Mathematics", m.text2);
+		Engine.Run(5);
+		Assert.True(GUI.drawn[2].rect.y <= Screen.height * 0.2f);
 	}
 
 	[Fact]

@@ -82,10 +82,10 @@ public class MESSAGE : MonoBehaviour
             }
             else
             {
-                // y = anim - 0.6 * height, so the box rises from below. Its top reaches 0.2 *
-                // height, the same spot as the other branch, when anim = 0.8 * height.
-                GUI.DrawTexture(new Rect(((float)Screen.width) * 0.15f, -((float)Screen.height) * 0.6f + anim, ((float)Screen.width) * 0.7f, ((float)Screen.height) * 0.6f), background, ScaleMode.StretchToFill, true, 10f);
-                GUI.Label(new Rect(((float)Screen.width) * 0.2f, -((float)Screen.height) * 0.6f + anim, ((float)Screen.width) * 0.6f, ((float)Screen.height) * 0.6f), text2, myStyle);
+                // y = anim - 2.2 * height, so the box rises from 0.8 * height. Its top reaches 0.2 *
+                // height, the same spot as the other branch, when anim = 2.4 * height.
+                GUI.DrawTexture(new Rect(((float)Screen.width) * 0.15f, -((float)Screen.height) * 2.2f + anim, ((float)Screen.width) * 0.7f, ((float)Screen.height) * 0.6f), background, ScaleMode.StretchToFill, true, 10f);
+                GUI.Label(new Rect(((float)Screen.width) * 0.2f, -((float)Screen.height) * 2.2f + anim, ((float)Screen.width) * 0.6f, ((float)Screen.height) * 0.6f), text2, myStyle);
             }
             GUI.depth = 0;
         }
