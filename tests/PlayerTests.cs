@@ -157,7 +157,7 @@ public class PlayerTests : Scene
 		Input.SetTouches(Finger(0, 300, 240, TouchPhase.Moved), Finger(1, 650, 300, TouchPhase.Moved), Finger(2, 400, 100, TouchPhase.Moved));
 		Engine.Frame();
 		Assert.Equal(new Vector3(1, 0, 0), p.tMove);
-		Assert.Equal(50f / 100, p.tRotH, 3);
+		Assert.Equal(50f, p.tRotH, 3);
 		Input.SetTouches(Finger(3, 720, 90, TouchPhase.Began));
 		Engine.Frame();
 		Assert.Equal(1f, PlayerPrefs.GetFloat("shoot"));

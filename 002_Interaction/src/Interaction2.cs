@@ -34,7 +34,7 @@ public class Interaction2 : MonoBehaviour
     {
     }
 
-    public virtual void FixedUpdate()
+    public virtual void Update()
     {
         tMove = Vector3.zero;
         ((player)GetComponent(typeof(player))).tRotH = 0;
@@ -43,7 +43,7 @@ public class Interaction2 : MonoBehaviour
         float r = new float();
         float t = new float();
         isTouch = false;
-        // "shoot" is cleared every step and set to 1 only while a touch is on the fire button, so
+        // "shoot" is cleared every frame and set to 1 only while a touch is on the fire button, so
         // it reads 1 only during the press.
         PlayerPrefs.SetFloat("shoot", 0f);
         // With no touches, both ids are released, so the next touch can claim either role.

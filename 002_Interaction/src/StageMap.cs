@@ -19,7 +19,7 @@ public class StageMap : MonoBehaviour {
 	/// Dragging moves the map by the finger delta over 100 from its x at touch start, so a
 	/// 300-pixel swipe moves it 3 units.
 	/// </summary>
-	void  FixedUpdate (){
+	void  Update (){
 		foreach (Touch touch in Input.touches) {
 			if(touch.phase == TouchPhase.Began){
 				isTouch = true;

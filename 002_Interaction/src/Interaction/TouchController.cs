@@ -48,9 +48,9 @@ namespace Interaction
                 GUI.DrawTexture(new Rect(((float)Screen.width) * 0.8f - t / 2, ((float)Screen.height) * 0.6f - t / 2, t, t), texTouch1, ScaleMode.StretchToFill, true, 0f);
         }
 
-        public virtual void FixedUpdate()
+        public virtual void Update()
         {
-            // Outputs are cleared every step, so lifting all fingers stops movement and rotation.
+            // Outputs are cleared every frame, so lifting all fingers stops movement and rotation.
             tMove = Vector3.zero;
             ((player)GetComponent(typeof(player))).tRotH = 0;
             ((player)GetComponent(typeof(player))).tRotV = 0;
