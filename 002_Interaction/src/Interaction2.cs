@@ -94,7 +94,7 @@ public class Interaction2 : MonoBehaviour
                 // * height. For width 1000 that is x 825 to 975.
                 if (!ButtonTouch(ua2.position, Screen.width * 0.9f - t / 2, Screen.height * 0.75f, t, t))
                 {
-                    if (ua2.phase == TouchPhase.Began)
+                    if (ua2.phase == TouchPhase.Began && id2 == -100)
                     {
                         id2 = ua2.fingerId;
                         TouchB1 = (Vector3)ua2.position;
