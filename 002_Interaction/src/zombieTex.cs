@@ -19,10 +19,10 @@ public class zombieTex : MonoBehaviour {
 		
 		if(preassign == 0) {
 			if (selectTex >= 0 && selectTex <= 0.2f) renderer.material.mainTexture = zombie1;
-			if (selectTex >= 0.21f && selectTex <= 0.4f) renderer.material.mainTexture = zombie2;
-			if (selectTex >= 0.41f && selectTex <= 0.6f) renderer.material.mainTexture = zombie3;
-			if (selectTex >= 0.61f && selectTex <= 0.8f) renderer.material.mainTexture = zombie4;
-			if (selectTex >= 0.81f && selectTex <= 1) renderer.material.mainTexture = zombie5;
+			if (selectTex > 0.2f && selectTex <= 0.4f) renderer.material.mainTexture = zombie2;
+			if (selectTex > 0.4f && selectTex <= 0.6f) renderer.material.mainTexture = zombie3;
+			if (selectTex > 0.6f && selectTex <= 0.8f) renderer.material.mainTexture = zombie4;
+			if (selectTex > 0.8f && selectTex <= 1) renderer.material.mainTexture = zombie5;
 		}
 	}
 }
