@@ -7,7 +7,3 @@ public enum STATE
 {
 	idle, activate, shoot, reload, walk
 }
-[System.Serializable]
-public enum SplineBendAxis{
-	x,y,z
-}

@@ -1,0 +1,4 @@
+[System.Serializable]
+public enum SplineBendAxis{
+	x,y,z
+}
