@@ -22,17 +22,16 @@ public class checkBullet : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool g = true;
         // The renderer's visibility doubles as the flag for showing the store button.
-        if (renderer.enabled == g)
+        if (renderer.enabled)
         {
-            Vector3 a = gcamera.camera.WorldToScreenPoint(transform.position);
+            Vector3 screenPos = gcamera.camera.WorldToScreenPoint(transform.position);
             // Screen points count y from the bottom. GUI counts from the top.
-            a.y = Screen.height - a.y;
-            var b = Screen.width * 7 / 100;
-            // Button is 3b by b, centred on the object, with b at 7% of width. For width 1000 that
-            // is 210 by 70. Pressing it loads the "storev2" scene.
-            if (GUI.Button(new Rect(a.x - b / 2 * 3, a.y - b / 2, b * 3, b), string.Empty, myStyle))
+            screenPos.y = Screen.height - screenPos.y;
+            var size = Screen.width * 7 / 100;
+            // Button is 3 sizes by 1, centred on the object, with size at 7% of width. For width
+            // 1000 that is 210 by 70. Pressing it loads the "storev2" scene.
+            if (GUI.Button(new Rect(screenPos.x - size / 2 * 3, screenPos.y - size / 2, size * 3, size), string.Empty, myStyle))
                 Application.LoadLevel("storev2");
         }
     }

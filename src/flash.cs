@@ -15,11 +15,10 @@ public class flash : MonoBehaviour {
 	}
 	
 	public IEnumerator  Start (){
-		bool onOff = true;
 		if(!noFx)
 		while(true){
 			// Turns the light off within about 0.1 s of OnFlash enabling it.
-			if(transform.FindChild ("lightFX").light.enabled==onOff){
+			if(transform.FindChild ("lightFX").light.enabled){
 				transform.FindChild ("lightFX").light.enabled = false;
 				yield return new WaitForSeconds(0.1f);
 			}

@@ -33,10 +33,8 @@ public class zombieWeapon : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		var follow = true;
-		
 		// Copies the skin's visibility so the weapon flashes along with the zombie.
-		if(found == follow) renderer.enabled = (obj.Find("zombie")).renderer.enabled;
+		if(found) renderer.enabled = obj.Find("zombie").renderer.enabled;
 	}
 
 	public virtual IEnumerator hit () {
