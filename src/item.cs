@@ -12,8 +12,7 @@ public class item : MonoBehaviour {
 
     public IEnumerator Start() {
         
-        gcamera = GameObject.FindWithTag("MainCamera") 
-            as GameObject;
+        gcamera = GameObject.FindWithTag("MainCamera");
         
         
         // The count is read again every 0.3 s, so the label follows pref changes made anywhere
@@ -31,8 +30,7 @@ public class item : MonoBehaviour {
     }
 
     public void OnClick() {
-        var playerObject = GameObject.FindWithTag("Player") 
-            as GameObject;
+        var playerObject = GameObject.FindWithTag("Player");
         // The "No ..." messages are only shown when the stock is 0 or below. The use branches
         // further down need a count above 0, so for each type only one of the two branches ever
         // runs.
@@ -62,12 +60,8 @@ public class item : MonoBehaviour {
         }
         if (type == "smokebomb" && 
             PlayerPrefs.GetFloat(type) > 0) {
-            var x = transform.position.x;
-            var y = transform.position.y;
-            var z = transform.position.z;
-            var objectPosition = new Vector3(x, y, z);
             var shot = Instantiate(Resources.Load ("SmokeBomb"), 
-                objectPosition, 
+                transform.position, 
                 transform.rotation) as GameObject;
             StartCoroutine(AnimateHand());
             // The grenade spawns at this item's position, so it is set to ignore the player's

@@ -6,14 +6,12 @@ public class itemTake : MonoBehaviour {
     public float amount;
     public bool taken;
 
-    public itemTake
-    () {
+    public itemTake() {
         amount = 1;
     }
 
     public void Update() {
-        var player = GameObject.FindWithTag("Player")
-            as GameObject;
+        var player = GameObject.FindWithTag("Player");
         var dist = Vector3.Distance(player.transform.position, 
             transform.position);
         // taken makes sure the pickup pays out once, even though Update keeps running for the
@@ -24,14 +22,14 @@ public class itemTake : MonoBehaviour {
         }
         // The pickup stays pinned 1.2 units above the sibling "Cube", so it follows the cube
         // wherever the cube moves.
-        var appos = transform.position;
-        var trpos = transform.parent.transform.Find("Cube").transform.position;
-        appos.y = trpos.y + 1.2F;
-        transform.position = appos;
-        appos.x = trpos.x;
-        transform.position = appos;
-        appos.z = trpos.z;
-        transform.position = appos;
+        var pos = transform.position;
+        var cubePos = transform.parent.Find("Cube").position;
+        pos.y = cubePos.y + 1.2F;
+        transform.position = pos;
+        pos.x = cubePos.x;
+        transform.position = pos;
+        pos.z = cubePos.z;
+        transform.position = pos;
     }
 
     public IEnumerator Hit() {
@@ -40,7 +38,7 @@ public class itemTake : MonoBehaviour {
         // Credit is added both to the saved pref and to the live game component, so the two stay
         // in step for this pickup.
         PlayerPrefs.SetFloat("credit", PlayerPrefs.GetFloat("credit")+amount);
-        var gc = GameObject.FindWithTag("GameController") as GameObject;
+        var gc = GameObject.FindWithTag("GameController");
         ((GameState)gc.GetComponent(typeof(GameState))).credit = ((GameState)gc
         .GetComponent(typeof(GameState))).credit + amount;
         audio.Play();

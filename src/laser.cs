@@ -19,8 +19,7 @@ public class laser : MonoBehaviour {
     private float skip;
     private float oriRot;
 
-    public laser
-    () {
+    public laser() {
         c1 = Color.yellow;
         c2 = Color.red;
         lengthOfLineRenderer = 2;
@@ -38,32 +37,27 @@ public class laser : MonoBehaviour {
 
         pos1 = transform.Find("Sphere1");
         pos2 = transform.Find("Sphere2"); 
-        mov1 = transform.parent.transform.Find("position1");
-        mov2 = transform.parent.transform.Find("position2");	
+        mov1 = transform.parent.Find("position1");
+        mov2 = transform.parent.Find("position2");	
         // The original z roll is saved so that LookAt while patrolling does not change the beam's
         // tilt.
         oriRot = transform.eulerAngles.z;    
 
-        ((SphereCollider)pos1.GetComponent(typeof(
-        SphereCollider))).radius *= 3;
-        ((SphereCollider)pos2.GetComponent(typeof(
-        SphereCollider))).radius *= 3;
+        ((SphereCollider)pos1.GetComponent(typeof(SphereCollider))).radius *= 3;
+        ((SphereCollider)pos2.GetComponent(typeof(SphereCollider))).radius *= 3;
 
     }
     public void Update()	{
         // Because skip resets at 10, its values cycle 0..9. The damage check only sees 0, so the
         // first frame after Start does fire a ray.
         if (skip == 0) {
-            RaycastHit hit = new RaycastHit();
+            RaycastHit hit;
             var direction = pos1.TransformDirection(Vector3.forward);
             if(Physics.Raycast(pos1.position, direction, out hit)){
                 if (hit.transform.gameObject.tag == "Player") {
                     player.health -= 50;
-                    if (!
-                    (((AudioSource)hit.transform.gameObject.transform.Find(
-                    "SoundHurt").audio).isPlaying)) 
-                    ((AudioSource)hit.transform.gameObject.transform.Find(
-                    "SoundHurt").audio).Play();
+                    if (!hit.transform.Find("SoundHurt").audio.isPlaying)
+                        hit.transform.Find("SoundHurt").audio.Play();
                 }
             }
         }
@@ -72,8 +66,7 @@ public class laser : MonoBehaviour {
         // and each hit removes 50 health. At 60 fps that is about six hits a second while the
         // player stays in the beam.
         if (skip == 10) skip = 0;
-        lineRenderer = (LineRenderer)gameObject.GetComponent(
-        typeof(LineRenderer));
+        lineRenderer = (LineRenderer)gameObject.GetComponent(typeof(LineRenderer));
         var pos = new Vector3();
         // x runs from -distance to (count-1)*distance/2 - distance. With the defaults of 2
         // vertices and distance 5, that is -5 and -2.5, offset along the chosen axis. The other

@@ -61,10 +61,8 @@ public class main : MonoBehaviour {
         }
         width = Screen.width*10/100;
         if (!AudioListener.pause) {
-            if
-                (GUI.Button(
-                    new Rect(Screen.width-width*2.2F,Screen.height-width,
-                        width,width), texSoundOn, myStyle)) {
+            if (GUI.Button(new Rect(Screen.width-width*2.2F,
+                Screen.height-width,width,width), texSoundOn, myStyle)) {
                 // Muting both pauses the listener and zeroes the volume, and saves the choice so
                 // the next Start applies it again.
                 AudioListener.pause = true;

@@ -6,14 +6,12 @@ public class mark : MonoBehaviour {
     }
 
     public void FixedUpdate() {
-        var player = GameObject.FindWithTag("Player") 
-            as GameObject;
-            transform.rotation = Quaternion.identity;
-            // The marker faces the player, then its x angle is forced to 90 so it stays tilted
-            // flat whatever the player's height.
-            transform.LookAt(player.transform);
-            var e = transform.eulerAngles;
-            var rn = 90;
-            e.x = rn; transform.eulerAngles = e;
+        var player = GameObject.FindWithTag("Player");
+        transform.rotation = Quaternion.identity;
+        // The marker faces the player, then its x angle is forced to 90 so it stays tilted flat
+        // whatever the player's height.
+        transform.LookAt(player.transform);
+        var e = transform.eulerAngles;
+        e.x = 90; transform.eulerAngles = e;
     }
 }

@@ -20,27 +20,21 @@ public class mouse : MonoBehaviour {
     public void Start() {
         // The idle animation plays 20% faster than it was authored.
         animation["idle"].speed = 1.2F;
-        controller = 
-            (CharacterController)GetComponent(typeof(
-                CharacterController));
+        controller = (CharacterController)GetComponent(typeof(CharacterController));
         myTransform = transform;
-        gc = GameObject.FindWithTag("GameController") as GameObject;
-        gp = GameObject.FindWithTag("Player") as GameObject;
-        gcamera = GameObject.FindWithTag("MainCamera") as GameObject;
-        texTagMouse = 
-            ((GameState)gc.GetComponent(typeof(GameState))).texTagMouse;
+        gc = GameObject.FindWithTag("GameController");
+        gp = GameObject.FindWithTag("Player");
+        gcamera = GameObject.FindWithTag("MainCamera");
+        texTagMouse = ((GameState)gc.GetComponent(typeof(GameState))).texTagMouse;
         cPos = transform;
         pPos = gp.transform;
     }
 
     public void Update() {
-        var v = true;
         // Hit turns the animation off. This guard then freezes movement and biting while the rat
         // blinks out.
-        if (animation.enabled == v) {
-            dist = 
-                Vector3.Distance(gp.transform.position, 
-                    transform.position);
+        if (animation.enabled) {
+            dist = Vector3.Distance(gp.transform.position, transform.position);
             if (dist < 5.2F)	{
                 // Damage per frame falls off with the "defend" pref, which is capped at 99. For
                 // example, defend 50 gives 0.02 - 0.02*50/100 = 0.01 per frame, and defend 99 or
@@ -57,17 +51,14 @@ public class mouse : MonoBehaviour {
             leftRight = Random.value*10-5;
             if (move < leftRight) move += 10 * Time.deltaTime;
                 else move -= 10 * Time.deltaTime;
-            myTransform.Rotate(
-                0, move*rotateSpeed, 0);
-            var forward = myTransform.TransformDirection(
-                Vector3.forward);
+            myTransform.Rotate(0, move*rotateSpeed, 0);
+            var forward = myTransform.TransformDirection(Vector3.forward);
             var curSpeed = speed;
             controller.SimpleMove(forward * curSpeed);
         }
     }
 
     public IEnumerator Hit() {
-        var i = true;
         float count=0;
         Transform skin = transform.Find("objRat1");
         animation.enabled = false;
@@ -75,7 +66,7 @@ public class mouse : MonoBehaviour {
         // destroyed.
         while (count<10) {
             animation.enabled = false;    
-            if (skin.renderer.enabled==i) skin.renderer.enabled=false;
+            if (skin.renderer.enabled) skin.renderer.enabled=false;
                 else skin.renderer.enabled=true;
             count++;
             yield return new WaitForSeconds(0.2F);
