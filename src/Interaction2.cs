@@ -39,9 +39,9 @@ public class Interaction2 : MonoBehaviour
         tMove = Vector3.zero;
         ((player)GetComponent(typeof(player))).tRotH = 0;
         ((player)GetComponent(typeof(player))).tRotV = 0;
-        float g = new float();
-        float r = new float();
-        float t = new float();
+        float angle = 0;
+        float distance = 0;
+        float size = 0;
         isTouch = false;
         // "shoot" is cleared every frame and set to 1 only while a touch is on the fire button, so
         // it reads 1 only during the press.
@@ -52,64 +52,64 @@ public class Interaction2 : MonoBehaviour
             id = -100;
             id2 = -100;
         }
-        foreach (Touch ua2 in Input.touches)
+        foreach (Touch touch in Input.touches)
         {
-            t = Screen.width * 20 / 100;
+            size = Screen.width * 20 / 100;
             // A touch inside the 20%-width square centred at (0.2 * width, 0.6 * height) claims
             // the stick. For width 1000 that is x 100 to 300. Afterwards the finger keeps the
             // stick by id even outside the square.
-            if (ButtonTouch(ua2.position, Screen.width * 0.2f - t / 2, Screen.height * 0.6f - t / 2, t, t) || id == ua2.fingerId)
+            if (ButtonTouch(touch.position, Screen.width * 0.2f - size / 2, Screen.height * 0.6f - size / 2, size, size) || id == touch.fingerId)
             {
-                id = ua2.fingerId;
+                id = touch.fingerId;
                 isTouch = true;
-                if (ua2.phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
-                    Touch1 = (Vector3)ua2.position;
+                    Touch1 = touch.position;
                     Touch1.y = Screen.height - Touch1.y;
                 }
-                Touch2 = (Vector3)ua2.position;
+                Touch2 = touch.position;
                 Touch2.y = Screen.height - Touch2.y;
-                g = Mathf.Atan2(Touch1.y - Touch2.y, Touch1.x - Touch2.x) * 180 / Mathf.PI;
-                r = Vector3.Distance(Touch1, Touch2);
-                if (!(r <= 10))
+                angle = Mathf.Atan2(Touch1.y - Touch2.y, Touch1.x - Touch2.x) * 180 / Mathf.PI;
+                distance = Vector3.Distance(Touch1, Touch2);
+                if (!(distance <= 10))
                 {
-                    if (!(Mathf.Abs(g) >= 45))
+                    if (!(Mathf.Abs(angle) >= 45))
                         tMove.x = -1;
-                    if (!(Mathf.Abs(g) <= 135))
+                    if (!(Mathf.Abs(angle) <= 135))
                         tMove.x = 1;
-                    if (!(g < 45) && !(g > 135))
+                    if (!(angle < 45) && !(angle > 135))
                         tMove.z = 1;
-                    if (!(g > -45) && !(g < -135))
+                    if (!(angle > -45) && !(angle < -135))
                         tMove.z = -1;
                 }
                 // Canceled also releases the id, otherwise the stick would stay bound to a lost
                 // finger.
-                if (ua2.phase == TouchPhase.Ended || ua2.phase == TouchPhase.Canceled)
+                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     id = -100;
             }
             else
             {
-                t = Screen.width * 15 / 100;
-                // Fire button: 15% of width square, left edge at 0.9 * width - t / 2, top at 0.75
-                // * height. For width 1000 that is x 825 to 975.
-                if (!ButtonTouch(ua2.position, Screen.width * 0.9f - t / 2, Screen.height * 0.75f, t, t))
+                size = Screen.width * 15 / 100;
+                // Fire button: 15% of width square, left edge at 0.9 * width - size / 2, top at
+                // 0.75 * height. For width 1000 that is x 825 to 975.
+                if (!ButtonTouch(touch.position, Screen.width * 0.9f - size / 2, Screen.height * 0.75f, size, size))
                 {
-                    if (ua2.phase == TouchPhase.Began && id2 == -100)
+                    if (touch.phase == TouchPhase.Began && id2 == -100)
                     {
-                        id2 = ua2.fingerId;
-                        TouchB1 = (Vector3)ua2.position;
+                        id2 = touch.fingerId;
+                        TouchB1 = touch.position;
                         TouchB1.y = Screen.height - TouchB1.y;
                     }
-                    TouchB2 = (Vector3)ua2.position;
+                    TouchB2 = touch.position;
                     TouchB2.y = Screen.height - TouchB2.y;
                     // Only the finger that began the look drag rotates, so extra fingers do not
                     // take over.
-                    if (id2 == ua2.fingerId)
+                    if (id2 == touch.fingerId)
                     {
                         ((player)GetComponent(typeof(player))).tRotH = TouchB2.x - TouchB1.x;
                         ((player)GetComponent(typeof(player))).tRotV = TouchB1.y - TouchB2.y;
                     }
-                    if (ua2.phase == TouchPhase.Ended || ua2.phase == TouchPhase.Canceled)
+                    if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                         id2 = -100;
                 }
                 else
@@ -124,6 +124,6 @@ public class Interaction2 : MonoBehaviour
     /// </summary>
     public virtual bool ButtonTouch(Vector3 pos, float x, float y, float width, float height)
     {
-        return (!(!(pos.x <= x) && !(pos.x >= x + width)) ? false : !(!(Screen.height - pos.y <= y) && !(Screen.height - pos.y >= y + height)) ? false : true);
+        return !(pos.x <= x) && !(pos.x >= x + width) && !(Screen.height - pos.y <= y) && !(Screen.height - pos.y >= y + height);
     }
 }
