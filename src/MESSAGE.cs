@@ -24,7 +24,7 @@ public class MESSAGE : MonoBehaviour
     public virtual IEnumerator Start()
     {
         Message();
-        StartCoroutine_Auto(Dialog());
+        StartCoroutine(Dialog());
         while (true)
         {
             Message();
@@ -49,7 +49,7 @@ public class MESSAGE : MonoBehaviour
             DialogMessage(flip);
             // anim starts at three screen heights and OnGUI lowers it toward 0 to move the dialog.
             // For example, at 1080 px high it starts at 3240.
-            anim = ((float)Screen.height) * 3;
+            anim = Screen.height * 3;
             dialog = true;
             // Each dialog cycle lasts 7 s.
             yield return new WaitForSeconds(7f);
@@ -68,8 +68,8 @@ public class MESSAGE : MonoBehaviour
             pos = 0f;
         // The strip starts at 93% of the height and is 10% tall, so it runs 3% past the bottom
         // edge. The label sits slightly higher, at 91.5%.
-        GUI.DrawTexture(new Rect(((float)0), ((float)Screen.height) * 0.93f, ((float)Screen.width), ((float)Screen.height) * 0.1f), background, ScaleMode.StretchToFill, true, 10f);
-        GUI.Label(new Rect(((float)0), ((float)Screen.height) * 0.915f, ((float)Screen.width), ((float)Screen.height) * 0.1f), text, myStyle);
+        GUI.DrawTexture(new Rect(0, Screen.height * 0.93f, Screen.width, Screen.height * 0.1f), background, ScaleMode.StretchToFill, true, 10f);
+        GUI.Label(new Rect(0, Screen.height * 0.915f, Screen.width, Screen.height * 0.1f), text, myStyle);
         if (dialog)
         {
             GUI.depth = 5;
@@ -77,15 +77,15 @@ public class MESSAGE : MonoBehaviour
             {
                 // x = anim - 1.1 * width, so the box moves leftward as anim falls. It is centred
                 // (x = 0.15 * width) when anim = 1.25 * width.
-                GUI.DrawTexture(new Rect(anim - Screen.width - Screen.width * 0.1f, ((float)Screen.height) * 0.2f, ((float)Screen.width) * 0.7f, ((float)Screen.height) * 0.6f), background, ScaleMode.StretchToFill, true, 10f);
-                GUI.Label(new Rect(anim - Screen.width - Screen.width * 0.05f, ((float)Screen.height) * 0.2f, ((float)Screen.width) * 0.6f, ((float)Screen.height) * 0.6f), text2, myStyle);
+                GUI.DrawTexture(new Rect(anim - Screen.width - Screen.width * 0.1f, Screen.height * 0.2f, Screen.width * 0.7f, Screen.height * 0.6f), background, ScaleMode.StretchToFill, true, 10f);
+                GUI.Label(new Rect(anim - Screen.width - Screen.width * 0.05f, Screen.height * 0.2f, Screen.width * 0.6f, Screen.height * 0.6f), text2, myStyle);
             }
             else
             {
                 // y = anim - 2.2 * height, so the box rises from 0.8 * height. Its top reaches 0.2 *
                 // height, the same spot as the other branch, when anim = 2.4 * height.
-                GUI.DrawTexture(new Rect(((float)Screen.width) * 0.15f, -((float)Screen.height) * 2.2f + anim, ((float)Screen.width) * 0.7f, ((float)Screen.height) * 0.6f), background, ScaleMode.StretchToFill, true, 10f);
-                GUI.Label(new Rect(((float)Screen.width) * 0.2f, -((float)Screen.height) * 2.2f + anim, ((float)Screen.width) * 0.6f, ((float)Screen.height) * 0.6f), text2, myStyle);
+                GUI.DrawTexture(new Rect(Screen.width * 0.15f, -Screen.height * 2.2f + anim, Screen.width * 0.7f, Screen.height * 0.6f), background, ScaleMode.StretchToFill, true, 10f);
+                GUI.Label(new Rect(Screen.width * 0.2f, -Screen.height * 2.2f + anim, Screen.width * 0.6f, Screen.height * 0.6f), text2, myStyle);
             }
             GUI.depth = 0;
         }
