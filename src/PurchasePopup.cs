@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 [System.Serializable]
-public partial class PurchasePopup : MonoBehaviour {
+public class PurchasePopup : MonoBehaviour {
 
 	public AudioClip soundCancel;
 	public AudioClip soundBuy;

@@ -17,9 +17,8 @@ public class msg : MonoBehaviour
 	}
 	
 	public virtual void  OnGUI (){
-		GameObject Camera = GameObject.FindWithTag("MainCamera");
-		GameObject msg = GameObject.FindWithTag ("msg");
-		var screenPos = Camera.camera.WorldToScreenPoint(transform.Find("ok").position);
+		GameObject gcamera = GameObject.FindWithTag("MainCamera");
+		var screenPos = gcamera.camera.WorldToScreenPoint(transform.Find("ok").position);
 		screenPos.y = Screen.height - screenPos.y;
 		max=false;
 		if (!((store)transform.root.GetComponent(typeof(store))).loading){
@@ -27,7 +26,7 @@ public class msg : MonoBehaviour
 			if (GUI.Button(new Rect(screenPos.x-ok_size/1.5f,screenPos.y-ok_size/4,ok_size*1.5f,ok_size/2),"",myStyle))			
 				StartCoroutine(clearMsg ());
 		}
-		screenPos = Camera.camera.WorldToScreenPoint(transform.Find("buy").position);
+		screenPos = gcamera.camera.WorldToScreenPoint(transform.Find("buy").position);
 		screenPos.y = Screen.height - screenPos.y;
 		if (!((store)transform.root.GetComponent(typeof(store))).loading)
 		if (PlayerPrefs.GetFloat("single")==1 && PlayerPrefs.GetFloat(PlayerPrefs.GetString("sale_product"))>0){
@@ -66,7 +65,7 @@ public class msg : MonoBehaviour
 			
 			//numpad lock
 			if (PlayerPrefs.GetFloat("single")==0 ){
-				screenPos = Camera.camera.WorldToScreenPoint(transform.Find("add").position);
+				screenPos = gcamera.camera.WorldToScreenPoint(transform.Find("add").position);
 				screenPos.y = Screen.height - screenPos.y;
 				var add_size = Screen.width*5/100;
 				if (GUI.Button(new Rect(screenPos.x-add_size/2,screenPos.y-add_size/2,add_size,add_size),"",myStyle)){
@@ -82,7 +81,7 @@ public class msg : MonoBehaviour
 					}
 				}
 				
-				screenPos = Camera.camera.WorldToScreenPoint(transform.Find("delete").position);
+				screenPos = gcamera.camera.WorldToScreenPoint(transform.Find("delete").position);
 				screenPos.y = Screen.height - screenPos.y;
 				var delete_size = Screen.width*5/100;
 				if (GUI.Button(new Rect(screenPos.x-delete_size/2,screenPos.y-delete_size/2,delete_size,delete_size),"",myStyle)&& nos>1){
@@ -93,7 +92,7 @@ public class msg : MonoBehaviour
 				
 				displayAddDel();
 				if (PlayerPrefs.GetFloat("credit")>=PlayerPrefs.GetFloat("sale_price")*nos){
-					((TextMesh)transform.Find("text").GetComponent(typeof(TextMesh))).text = ((TextMesh)transform.Find("text").GetComponent(typeof(TextMesh))).text = "//"+PlayerPrefs.GetString("sale_product")+"\n"+"\n"+PlayerPrefs.GetString("sale_desc")+"\n"+"PRICE : $"+(nos*PlayerPrefs.GetFloat("sale_price"));	//store
+					((TextMesh)transform.Find("text").GetComponent(typeof(TextMesh))).text = "//"+PlayerPrefs.GetString("sale_product")+"\n"+"\n"+PlayerPrefs.GetString("sale_desc")+"\n"+"PRICE : $"+(nos*PlayerPrefs.GetFloat("sale_price"));	//store
 					if (PlayerPrefs.GetString("sale_product")=="Ammo"){
 						((TextMesh)transform.Find("text").GetComponent(typeof(TextMesh))).text += "\n"+Mathf.Clamp(nos*10+PlayerPrefs.GetFloat ("ammo"),0,PlayerPrefs.GetFloat ("inventory")+100)+"/"+(PlayerPrefs.GetFloat ("inventory")+100);	//ammo
 						if (nos*10+PlayerPrefs.GetFloat ("ammo")>=PlayerPrefs.GetFloat ("inventory")+100)	((TextMesh)transform.Find("text").GetComponent(typeof(TextMesh))).text += " Storage Full";
@@ -133,14 +132,13 @@ public class msg : MonoBehaviour
 	}
 	
 	public virtual void  displayAddDel (){
-		var full = true;
 		if (nos==1)	transform.Find("delete").renderer.enabled = false;
 		else	transform.Find("delete").renderer.enabled = true;
 		
 		if (nos==100)	transform.Find("add").renderer.enabled = false;
 		else	transform.Find("add").renderer.enabled = true;
 		
-		if (PlayerPrefs.GetFloat("single")==1 || max==full){
+		if (PlayerPrefs.GetFloat("single")==1 || max){
 			transform.Find("add").renderer.enabled = false;
 			transform.Find("nos").renderer.enabled = false;
 			transform.Find("dark").renderer.enabled = false;

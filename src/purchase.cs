@@ -24,9 +24,8 @@ public class purchase : MonoBehaviour
 	
 		
 	public virtual void  FixedUpdate (){
-		Transform text2 = transform.Find("credit");
-		((TextMesh)text2.GetComponent(typeof(TextMesh))).text = "$"+PlayerPrefs.GetFloat("credit");
-		var h = PlayerPrefs.GetFloat("credit");
+		Transform credit = transform.Find("credit");
+		((TextMesh)credit.GetComponent(typeof(TextMesh))).text = "$"+PlayerPrefs.GetFloat("credit");
 	}
 	
 	public virtual void  OnGUI (){

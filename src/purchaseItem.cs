@@ -15,8 +15,8 @@ public class purchaseItem : MonoBehaviour
 	}
 	
 	public virtual void  OnGUI (){
-		GameObject Camera = GameObject.FindWithTag("MainCamera");
-		var screenPos = Camera.camera.WorldToScreenPoint(transform.position);
+		GameObject gcamera = GameObject.FindWithTag("MainCamera");
+		var screenPos = gcamera.camera.WorldToScreenPoint(transform.position);
 		screenPos.y = Screen.height - screenPos.y;
 		if (!((purchase)transform.root.GetComponent(typeof(purchase))).loading && PlayerPrefs.GetFloat ("buying")==0){
 			var sizegui = Screen.width*10/100;

@@ -34,14 +34,11 @@ public class store : MonoBehaviour {
 	
 	public virtual void FixedUpdate() {
 
-		bool reset_temp = true;
+		Transform credit = transform.Find("credit");
+		(credit.GetComponent(typeof(TextMesh)) as TextMesh).text = "$"+PlayerPrefs.GetFloat("credit");
 		
-		Transform staTempdbg = transform.Find("credit");
-		(staTempdbg.GetComponent(typeof(TextMesh)) as TextMesh).text = "$"+PlayerPrefs.GetFloat("credit");
-		
-		// reset_temp is always true, so this runs when the reset toggle is on. It wipes all
-		// PlayerPrefs once, then clears itself.
-		if(reset==reset_temp){
+		// This runs when the reset toggle is on. It wipes all PlayerPrefs once, then clears itself.
+		if(reset){
 			PlayerPrefs.DeleteAll();
 			reset=false;
 		}
