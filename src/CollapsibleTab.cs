@@ -19,11 +19,11 @@ public class CollapsibleTab : MonoBehaviour {
 	
 	public virtual void OnGUI() {
 	GameObject gcamera = GameObject.FindWithTag("MainCamera");
-	Vector3 worldPos = gcamera.camera.WorldToScreenPoint( GameObject.FindWithTag("arrow").transform.position);
-	worldPos.y = Screen.height-worldPos.y;
+	Vector3 screenPos = gcamera.camera.WorldToScreenPoint( GameObject.FindWithTag("arrow").transform.position);
+	screenPos.y = Screen.height-screenPos.y;
 	int size =  Screen.width*10/100;
 	// The hit box is 1.2 × 0.9 of 10% screen width, placed around the arrow's screen point.
-	if(GUI.Button(new Rect(worldPos.x-size/1.7f, worldPos.y-size/2.2f,size*1.2f, size*0.9f), string.Empty, myStyle)){
+	if(GUI.Button(new Rect(screenPos.x-size/1.7f, screenPos.y-size/2.2f,size*1.2f, size*0.9f), string.Empty, myStyle)){
 		// A tab below 0 counts as collapsed: a click targets 8 and shows the up arrow. Otherwise
 		// it targets −2.
 		if(transform.localPosition.y<0){

@@ -50,7 +50,7 @@ public class infect : MonoBehaviour {
 		renderer.material.SetColor("_TintColor",col);
 
 		// The collider only turns off once health is below zero, not at zero.
-		if(((zombie)obj.GetComponent(typeof(zombie))).health < 0)transform.collider.enabled = false;
+		if(((zombie)obj.GetComponent(typeof(zombie))).health < 0)collider.enabled = false;
 	}
 
 	/// <summary>

@@ -24,7 +24,7 @@ public class player : MonoBehaviour
 	[System.NonSerialized]
 	public static float health = 100;
 	public virtual void  Start (){
-		controller = (CharacterController)(GetComponent(typeof(CharacterController)));
+		controller = (CharacterController)GetComponent(typeof(CharacterController));
 		myTransform = transform;
 		mySpeed = PlayerPrefs.GetFloat("speed");
 		objHealth = (TextMesh)transform.Find("Weapon/m4a1/DigitalPanel/Health").GetComponent(typeof(TextMesh));
@@ -104,10 +104,9 @@ public class player : MonoBehaviour
 	
 	
 	public virtual void  OnControllerColliderHit ( ControllerColliderHit hit  ){
-		float di = 0;
-		di = 2+((8)*(PlayerPrefs.GetFloat ("energy")/100));
+		float force = 2+(8*(PlayerPrefs.GetFloat ("energy")/100));
 		if ((hit.gameObject.tag!="stage")&&(hit.gameObject.rigidbody))
-			hit.gameObject.rigidbody.AddForceAtPosition(new Vector3(di,di,di), transform.position);
+			hit.gameObject.rigidbody.AddForceAtPosition(new Vector3(force,force,force), transform.position);
 	}
 	
 	public virtual void  Main (){}

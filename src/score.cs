@@ -28,8 +28,7 @@ public class score : MonoBehaviour {
 		Transform star5 = transform.Find("Star5");
 		Transform txtScore = transform.Find("txtScore");
 		
-		float star;
-		star =	PlayerPrefs.GetFloat("scoreStar");
+		float star = PlayerPrefs.GetFloat("scoreStar");
 		(txtScore.GetComponent(typeof(TextMesh)) as TextMesh).text = "REWARD + $"+(PlayerPrefs.GetFloat("stage")*20*star);
 		// Reward is stage × 20 × stars. For example, stage 3 with 4 stars shows and adds $240. It
 		// is added each time this scene starts.

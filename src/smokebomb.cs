@@ -12,20 +12,20 @@ public class smokebomb : MonoBehaviour {
 		gcamera = GameObject.FindWithTag("MainCamera");
 		texTagSmokeBomb = (gc.GetComponent(typeof(GameState)) as GameState).texTagSmokeBomb;
 		cPos = transform;
-		area = (transform.Find("Area") as Transform);
+		area = transform.Find("Area");
 		// The bomb removes itself after 10 seconds.
 		yield return new WaitForSeconds(10);
 		Destroy(gameObject);
 	}
 	void OnGUI() {
 		// The tag is anchored one unit above the bomb.
-		Vector3 worldPos = gcamera.camera.WorldToScreenPoint( new Vector3(cPos.position.x,cPos.position.y+1,cPos.position.z));
+		Vector3 screenPos = gcamera.camera.WorldToScreenPoint( new Vector3(cPos.position.x,cPos.position.y+1,cPos.position.z));
 		// GUI y grows downward, while screen points grow upward.
-		worldPos.y = Screen.height-worldPos.y;
+		screenPos.y = Screen.height-screenPos.y;
 		// z of 0 or less means the point is behind the camera, so the tag is not drawn.
-		if(worldPos.z>0){
+		if(screenPos.z>0){
 			int size =  Screen.width*7/100;  
-			GUI.DrawTexture(new Rect(worldPos.x-size/2, worldPos.y-size/2,size, size), texTagSmokeBomb,ScaleMode.StretchToFill,true,10.0f);
+			GUI.DrawTexture(new Rect(screenPos.x-size/2, screenPos.y-size/2,size, size), texTagSmokeBomb,ScaleMode.StretchToFill,true,10.0f);
 		}
 	}
 	public virtual void FixedUpdate() {

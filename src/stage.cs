@@ -17,7 +17,6 @@ public class stage : MonoBehaviour {
 		if(StageNumber>(PlayerPrefs.GetFloat("unlock")+1)){
 		renderer.material.mainTexture = (transform.parent.GetComponent(typeof(StageMap)) as StageMap).texClose;
 		}
-		gcamera = GameObject.FindWithTag("MainCamera");
 		GameObject loadingtag = GameObject.FindWithTag("loading");
 		// Clears the loading state left by an earlier selection when the map appears.
 		loadingtag.renderer.enabled = false;
@@ -29,9 +28,8 @@ public class stage : MonoBehaviour {
 		Transform star4 = transform.Find("Star4");
 		Transform star5 = transform.Find("Star5");
 		
-		float star;
 		// Stars are stored per stage, for example "stage3star".
-		star =	PlayerPrefs.GetFloat("stage"+StageNumber+"star");
+		float star = PlayerPrefs.GetFloat("stage"+StageNumber+"star");
 		if(star>0){star1.renderer.material.mainTexture = starON;}
 		if(star>1){star2.renderer.material.mainTexture = starON;}
 		if(star>2){star3.renderer.material.mainTexture = starON;}
@@ -43,15 +41,15 @@ public class stage : MonoBehaviour {
 	
 	
 	public virtual void OnGUI() {
-		Vector3 worldPos = gcamera.camera.WorldToScreenPoint( transform.position);
-		worldPos.y = Screen.height-worldPos.y;
+		Vector3 screenPos = gcamera.camera.WorldToScreenPoint( transform.position);
+		screenPos.y = Screen.height-screenPos.y;
 		// A gap of 10 px or more between the two StageMap touches counts as a swipe. The buttons
 		// are then hidden, so a drag does not pick a stage.
 		var swipeInterval = (transform.root.GetComponent(typeof(StageMap)) as StageMap).Touch1.x-(transform.root.GetComponent(typeof(StageMap)) as StageMap).Touch2.x;
 		
 		if(!(gcamera.GetComponent(typeof(select)) as select).loading && Mathf.Abs(swipeInterval)<10){
 			int size =  Screen.width*20/100;
-		if(GUI.Button(new Rect(worldPos.x-size/2, worldPos.y-size/2,size, size), string.Empty, myStyle)){
+		if(GUI.Button(new Rect(screenPos.x-size/2, screenPos.y-size/2,size, size), string.Empty, myStyle)){
 			// A locked stage plays the parent's sound instead of loading.
 			if(!(StageNumber>(PlayerPrefs.GetFloat("unlock")+1))){
 				StartCoroutine(gotoLevel((int)StageNumber));

@@ -77,19 +77,18 @@ public class weapon : MonoBehaviour {
 	void OnGUI () {
 		int imSize = Screen.width * 15 / 100;
 
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
 
 		if(Physics.Raycast(transform.position, transform.forward, out hit)) {
 			float distanceToObstacle = hit.distance;
-			Vector3 cam = new Vector3();
-			cam = gcamera.camera.WorldToScreenPoint(hit.point);
+			Vector3 screenPos = gcamera.camera.WorldToScreenPoint(hit.point);
 			// Screen y counts from the bottom and GUI y from the top, so it is flipped.
-			cam.y = Screen.height - cam.y;
+			screenPos.y = Screen.height - screenPos.y;
 
 			if (hit.transform.gameObject.tag == "infect" || hit.transform.gameObject.tag == "laser") {
 				// The marker is 4% of screen width, centred on the hit point.
 				imSize = Screen.width * 4 / 100;
-			GUI.DrawTexture(new Rect(cam.x - (imSize/2), cam.y - (imSize/2), imSize, imSize),texHitInfect, ScaleMode.StretchToFill, true, 10f);
+			GUI.DrawTexture(new Rect(screenPos.x - (imSize/2), screenPos.y - (imSize/2), imSize, imSize),texHitInfect, ScaleMode.StretchToFill, true, 10f);
 			}
 
 			LineRenderer lineRenderer = GetComponent(typeof(LineRenderer)) as LineRenderer;
@@ -101,7 +100,7 @@ public class weapon : MonoBehaviour {
 	public void ApplyShotHit() {
 		if(!(PlayerPrefs.GetFloat("ammo") <= 0)) PlayerPrefs.SetFloat("ammo", PlayerPrefs.GetFloat("ammo") - 1);
 
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
 
 		if(Physics.Raycast(transform.position, transform.forward, out hit)) {
 			float distanceToObstacle = hit.distance;
@@ -124,7 +123,7 @@ public class weapon : MonoBehaviour {
 			else if(hit.transform.gameObject.tag == "laser") {
 				StartCoroutine(((info) GameObject.FindWithTag("info").GetComponent(typeof(info))).show("Electro Cut"));
 				// Removes the grandparent of the hit laser collider.
-				Destroy(hit.transform.parent.transform.parent.gameObject);
+				Destroy(hit.transform.parent.parent.gameObject);
 			}
 			
 			else if(hit.transform.gameObject.tag == "mouse") {

@@ -73,9 +73,8 @@ public class zombie : MonoBehaviour {
 		target.y = target.y + 4.3f;
 
 		if( !(health <= 0) && !(Time.time <= 1) && blink ) {
-			Vector3 cam = new Vector3();
-			cam = gcamera.camera.WorldToScreenPoint(target);
-			cam.y = Screen.height - cam.y;
+			Vector3 screenPos = gcamera.camera.WorldToScreenPoint(target);
+			screenPos.y = Screen.height - screenPos.y;
 			int imSize = Screen.width * 20 / 100;
 		}
 	}
@@ -146,7 +145,7 @@ public class zombie : MonoBehaviour {
 		// grounded.
 		moveDirection.y -= gravity * Time.deltaTime;
 		
-		if(!(health <= 0) && animation.enabled == true)
+		if(!(health <= 0) && animation.enabled)
 			controller.Move(moveDirection * Time.deltaTime);
 		
 		// Stepping 0 to -1 to -2 makes the death bookkeeping below run exactly once.
@@ -176,15 +175,14 @@ public class zombie : MonoBehaviour {
 			health = -2;
 			audio.enabled = false;
 			
-			GameObject killed = null;
-			killed = Instantiate (Resources.Load("Killed"), transform.position, Quaternion.identity) as GameObject;
+			GameObject killed = Instantiate (Resources.Load("Killed"), transform.position, Quaternion.identity) as GameObject;
 			Vector3 killedPos = killed.transform.position;
 			killedPos.y = -3;
 			killed.transform.position = killedPos;
 		}
 		
 		// blinkBlink sets infect to -1 at once, so this runs a single time.
-		if (infect == 0 && !(health <= 0) && isActive == true) {
+		if (infect == 0 && !(health <= 0) && isActive) {
 			StartCoroutine(((info) GameObject.FindWithTag("info").GetComponent(typeof(info))).show("Target safe"));
 
 			((GameState)gc.GetComponent(typeof(GameState))).zombieNum --;
@@ -231,7 +229,7 @@ public class zombie : MonoBehaviour {
 		while (count < 10) {
 			animation.enabled = false;
 			
-			if(skin.renderer.enabled == true)
+			if(skin.renderer.enabled)
 				skin.renderer.enabled = false;
 			else
 				skin.renderer.enabled = true;
@@ -240,8 +238,7 @@ public class zombie : MonoBehaviour {
 			yield return new WaitForSeconds(0.2f);
 		}
 		
-		GameObject rescued = null;
-		rescued = Instantiate (Resources.Load("Rescued"), transform.position, Quaternion.identity) as GameObject;
+		GameObject rescued = Instantiate (Resources.Load("Rescued"), transform.position, Quaternion.identity) as GameObject;
 		Vector3 rescuedPos = rescued.transform.position;
 		rescuedPos.y = -3;
 		rescued.transform.position = rescuedPos;

@@ -7,7 +7,7 @@ public class zombieTex : MonoBehaviour {
 
 	void Start () {
 		// Seeding from the parent's position makes the random skin repeat for a given spot.
-		Random.seed = Mathf.FloorToInt(transform.parent.transform.position.x + transform.parent.transform.position.z);
+		Random.seed = Mathf.FloorToInt(transform.parent.position.x + transform.parent.position.z);
 		var selectTex = Random.value;
 		
 		// preassign 1 to 5 forces that skin. 0 picks one from the random value.
