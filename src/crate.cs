@@ -75,7 +75,7 @@ public class crate : MonoBehaviour {
 
 
 
-			((TextMesh)  itemMoney.transform.Find("Mark/nos").GetComponent(typeof(TextMesh)) ).text = string.Empty;
+			((TextMesh)itemMoney.transform.Find("Mark/nos").GetComponent(typeof(TextMesh))).text = string.Empty;
 
 			}
 

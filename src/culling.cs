@@ -29,7 +29,7 @@ public class culling : MonoBehaviour {
 
 		while (true) {
 
-		float count = 0;
+		int count = 0;
 		Vector3 screenPos = Vector3.zero;
 
 		foreach (Transform child in transform) {
@@ -40,15 +40,15 @@ public class culling : MonoBehaviour {
 			dist = Vector3.Distance (player.transform.position, child.position);
 			// The flags make each switch happen once per state change instead of every tick. A
 			// negative z means the child is behind the camera.
-			if (dist < range && inRange [(int)count] == 0 && screenPos.z >= 0) {
+			if (dist < range && inRange [count] == 0 && screenPos.z >= 0) {
 				child.gameObject.SetActiveRecursively (true);
-				inRange [(int)count] = 1;
-				outRange [(int)count] = 0;
+				inRange [count] = 1;
+				outRange [count] = 0;
 			}
-			if ((dist >= range || screenPos.z < 0) && outRange [(int)count] == 0) {
+			if ((dist >= range || screenPos.z < 0) && outRange [count] == 0) {
 				child.gameObject.SetActiveRecursively (false);
-				outRange [(int)count] = 1;
-				inRange [(int)count] = 0;
+				outRange [count] = 1;
+				inRange [count] = 0;
 			}
 			count++;
 					}

@@ -31,13 +31,12 @@ public class dialog : MonoBehaviour {
 	}
 
 	public IEnumerator display(string str){
-		float count = 0;
-		string wd = str;
+		int count = 0;
 		string msg = "";
 		((Text)GetComponent(typeof(Text))).text = msg;
 		audio.Play();
-		while(count < wd.Length){
-			msg += wd[(int)count];
+		while(count < str.Length){
+			msg += str[count];
 			((Text)GetComponent(typeof(Text))).text = msg;
 			count +=1;
 			yield return new WaitForSeconds(0.05f);

@@ -52,13 +52,13 @@ public class drama : MonoBehaviour {
 		Application.LoadLevel("loading");
 	}
 	public IEnumerator TypeText(string text) {
-		float count=0;
+		int count=0;
 		txt.text="";
 		audio.Play() ;
 		textFinish = true;
 		// One character every 0.05 s, so a 100-character line takes about 5 s.
 		while (count < text.Length) {
-			txt.text = txt.text + text[(int)count];
+			txt.text = txt.text + text[count];
 			count++;
 			yield return new WaitForSeconds(0.05f);
 		}

@@ -13,7 +13,7 @@ public class finish : MonoBehaviour {
 		Transform msg = transform.Find("Msg");
 
 		// This only changes the label. The stage can end only through the trigger below.
-		if(((GameState)gameControllerObject.GetComponent(typeof(GameState))).zombieNum <= 0)((TextMesh)(        msg.GetComponent(typeof(TextMesh))    )).text = "FINISH";	
+		if(((GameState)gameControllerObject.GetComponent(typeof(GameState))).zombieNum <= 0)((TextMesh)msg.GetComponent(typeof(TextMesh))).text = "FINISH";	
 	}
 	public void  OnTriggerEnter ( Collider  other   ){
 		if(((GameState)gameControllerObject.GetComponent(typeof(GameState))).zombieNum <= 0){

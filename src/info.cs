@@ -5,11 +5,10 @@ using UnityEngine.UI;
 [System.Serializable]
 public class info : MonoBehaviour {
 	Text txt;
-	string validateStr;
 	float count;
 	
 	public void Awake () {
-		txt = (    (Text)GetComponent(typeof (Text))    );
+		txt = (Text)GetComponent(typeof(Text));
 		txt.text = "";
 	}
 	/// <summary>
@@ -18,9 +17,8 @@ public class info : MonoBehaviour {
 	/// </summary>
 	public IEnumerator show(string str) {
 
-		validateStr = str;
 		float mine = ++count;
-		txt.text = validateStr ;
+		txt.text = str;
 		
 		yield return new WaitForSeconds(2);
 		

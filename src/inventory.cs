@@ -9,6 +9,6 @@ public class inventory : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate () {
 		Transform nos = transform.Find("nos");
-		((TextMesh)(nos.GetComponent(typeof(TextMesh)))).text = ""+ PlayerPrefs.GetFloat(type);
+		((TextMesh)nos.GetComponent(typeof(TextMesh))).text = ""+ PlayerPrefs.GetFloat(type);
 	}
 }
