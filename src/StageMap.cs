@@ -47,6 +47,6 @@ public class StageMap : MonoBehaviour {
 	/// Returns true when pos lies inside the rectangle. y is flipped because touch origin is
 	/// bottom-left while GUI rectangles start top-left.
 	/// </summary>
-	public bool  ButtonTouch ( Vector3 pos ,   float x1 ,   float y1 ,   float width ,   float height  ){ return !(!(pos.x > x1 && pos.x < x1 + width ) || !( Screen.height - pos.y > y1 && Screen.height - pos.y <  y1 + height ));
+	public bool  ButtonTouch ( Vector3 pos ,   float x1 ,   float y1 ,   float width ,   float height  ){ return pos.x > x1 && pos.x < x1 + width && Screen.height - pos.y > y1 && Screen.height - pos.y < y1 + height;
 	}
 }

@@ -38,7 +38,7 @@ public class weapon : MonoBehaviour {
         indicator.fillAmount = 1 - bullet/reload;
 		
 		// isReload stops a new reload coroutine from starting every frame while the clip is spent.
-		if((bullet >= reload && !isReload)) {
+		if(bullet >= reload && !isReload) {
 			isReload = true;
 			StartCoroutine(AnimateReload());
 		}		
